@@ -1,0 +1,141 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace FENNEVAN
+{
+    /// <summary>
+    /// Writes GPS latitude, longitude and image direction tags into a bitmap.
+    /// </summary>
+    public class GPSExifInfo
+    {
+        private double decimalLatitude;
+        private double decimalLongitude;
+        private double decimalDirection;
+
+        //Byte array of latitude and longitude
+        private byte[] gradientLatitude;
+        private byte[] gradientLongitue;
+        private byte[] byteDirection;
+
+        public GPSExifInfo(double latitude, double longitude, double direction)
+        {
+            decimalLatitude = latitude;
+            decimalLongitude = longitude;
+            decimalDirection = direction;
+            gradientLatitude = ConvertToGradient(decimalLatitude);
+            gradientLongitue = ConvertToGradient(decimalLongitude);
+            byteDirection = ConvertToByte(direction);
+        }
+
+        /// <summary>
+        /// Packs direction as a rational of hundredths over 100, wrapped into 0..35999. For
+        /// example, 370.25 becomes 1025/100. Only the low two bytes of the numerator are filled.
+        /// </summary>
+        private byte[] ConvertToByte(double value)
+        {
+            value *= 100;
+            int iValue = (int)value;
+            iValue %= 36000;
+            if (iValue < 0) iValue += 36000;
+            byte[] b = new byte[8];
+            b[0] = (byte)(iValue%256);
+            b[1] = (byte)(iValue/256);
+            b[4] = 100;
+            return b;
+        }
+
+        /// <summary>
+        /// Writes three rationals, degrees, minutes and seconds, each over 1 with the numerator in
+        /// its low byte only. For example, 13.75 becomes 13/1, 45/1, 0/1. Fractions of a second are
+        /// dropped.
+        /// </summary>
+        private byte[] ConvertToGradient(double value)
+        {
+            byte[] b = new byte[24];
+            double fValue = (double)value;
+            double fMinute = ((fValue % 1) * 60);
+            double fSecond = ((fMinute % 1) * 60);
+            b[0] = (byte)((int)fValue);
+            b[4] = (byte)(1);
+            b[8] = (byte)((int)fMinute);
+            b[12] = (byte)(1);
+            b[16] = (byte)((int)fSecond);
+            b[20] = (byte)(1);
+            return b;
+        }
+
+        private PropertyItem CreatePropertyItem()
+        {
+            // PropertyItem has no public constructor, so one is borrowed from a template image
+            // that must exist beside the executable.
+            Bitmap bitmap =  new Bitmap(Application.StartupPath+"\\exif.jpg");
+            return bitmap.PropertyItems[0];
+        }
+
+        private PropertyItem NewPropertyItem(int id, short type, int len, byte[] value)
+        {
+            PropertyItem p = CreatePropertyItem();
+            p.Id = id;
+            p.Type = type;
+            p.Len = len;
+            p.Value = value;
+            return p;
+        }
+
+        private PropertyItem PropertyVersion()
+        {
+            byte[] version = new byte[]{(byte)2, (byte)2, (byte)0, (byte)0};
+            return NewPropertyItem(0x0000, (short)1, 4, version);
+        }
+
+        private PropertyItem PropertyLatRef()
+        {
+            // The reference is fixed at 'N'. The value's sign is not used for it.
+            byte[] latRef = new byte[]{(byte)'N', (byte)0};
+            return NewPropertyItem(0x0001, (short)2, 2, latRef);
+        }
+
+        private PropertyItem PropertyLat()
+        {
+            return NewPropertyItem(0x0002, (short)5, 24, gradientLatitude);
+        }
+
+        private PropertyItem PropertyLonRef()
+        {
+            // The reference is fixed at 'E'. The value's sign is not used for it.
+            byte[] lonRef = new byte[]{(byte)'E', (byte)0};
+            return NewPropertyItem(0x0003, (short)2, 2, lonRef);
+        }
+
+        private PropertyItem PropertyLon()
+        {
+            return NewPropertyItem(0x0004, (short)5, 24, gradientLongitue);
+        }
+
+        private PropertyItem PropertyDirecRef()
+        {
+            byte[] latRef = new byte[]{(byte)'T', (byte)0};
+            return NewPropertyItem(0x0010, (short)2, 2 ,latRef);
+        }
+
+        private PropertyItem PropertyDirection()
+        {
+            return NewPropertyItem(0x0011, (short)5, 8, byteDirection);
+        }
+
+        //Set Exif Info of an image
+        public void SetExif(ref Bitmap bitmap)
+        {
+            // Each call creates a new template bitmap, and that bitmap is never disposed.
+            bitmap.SetPropertyItem(PropertyVersion());
+            bitmap.SetPropertyItem(PropertyLatRef());
+            bitmap.SetPropertyItem(PropertyLat());
+            bitmap.SetPropertyItem(PropertyLonRef());
+            bitmap.SetPropertyItem(PropertyLon());
+            bitmap.SetPropertyItem(PropertyDirecRef());
+            bitmap.SetPropertyItem(PropertyDirection());
+        }
+    }
+}
