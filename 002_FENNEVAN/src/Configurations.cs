@@ -194,9 +194,9 @@ namespace FENNEVAN{
 					return false;
 				}
 				File.Copy(ofd.FileName, this.Filename, true);
-				// Config clears nothing, so values already loaded stay in memory and the imported
-				// file is not reread.
+				// The loaded values are dropped, so the next access reads the imported file.
 				Config(this.Filename, this.DefaultFilename, this.Separator, this.IsShowWarning);
+				configvalue = null;
 				return true;
 			}else return false;
 		}

@@ -109,8 +109,8 @@ namespace FENNEVAN
         }
 
         /// <summary>
-        /// An existing field has the separator replaced with a space so the record still splits the
-        /// same way.
+        /// The text has the separator replaced with a space so the record still splits the same
+        /// way.
         /// </summary>
         public void Set(int index, string text)
         {
@@ -120,7 +120,7 @@ namespace FENNEVAN
             {
                 for (int i = array.Count; i < index; i++)
                     array.Add("");
-                array.Add(text);
+                array.Add(text.Replace(separator, ' '));
             }
         }
 

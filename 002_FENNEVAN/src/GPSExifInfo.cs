@@ -70,7 +70,7 @@ namespace FENNEVAN
         {
             // PropertyItem has no public constructor, so one is borrowed from a template image
             // that must exist beside the executable.
-            Bitmap bitmap =  new Bitmap(Application.StartupPath+"\\exif.jpg");
+            Bitmap bitmap =  new Bitmap(System.IO.Path.Combine(Application.StartupPath, "exif.jpg"));
             return bitmap.PropertyItems[0];
         }
 
