@@ -71,7 +71,7 @@ namespace FENNEVAN.Tests {
                 Callback.TableLayoutPanel.AddControl(table, label, 1, 0);
                 Assert.Equal(1, table.GetColumn(label));
                 Callback.TableLayoutPanel.ClearControls(table);
-                Assert.Equal(0, table.Controls.Count);
+                Assert.Empty(table.Controls);
             } finally {
                 form.Invoke((MethodInvoker)delegate { mdi.Close(); form.Close(); });
                 ui.Join(10000);
