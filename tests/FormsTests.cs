@@ -75,6 +75,27 @@ namespace FENNEVAN.Tests {
             form.Close();
         }
 
+        [Fact]
+        public void ConfigurationsExportsOverAFileAndImportsOne() {
+            string file = Helpers.TempFile(), copy = Helpers.TempFile(), incoming = Helpers.TempFile();
+            File.WriteAllLines(file, new[] { "k=old" });
+            File.WriteAllLines(copy, new[] { "stale" });
+            Configurations config = new Configurations(file);
+            Assert.Equal("old", config.Get("k"));
+
+            // The overwrite is confirmed with OK.
+            Helpers.Answer(copy, "Save", "OK");
+            config.Export();
+            Assert.Equal(new[] { "k=old" }, File.ReadAllLines(copy));
+
+            File.WriteAllLines(incoming, new[] { "k=new" });
+            Helpers.Answer(incoming, "Open");
+            Assert.True(config.Import());
+            Assert.Equal("new", config.Get("k"));
+            config.Set("other", "1");
+            Assert.Equal(new[] { "k=new", "other=1" }, File.ReadAllLines(file));
+        }
+
         private static void Type(DataGridView grid, int row, int column, string text) {
             grid.CurrentCell = grid.Rows[row].Cells[column];
             grid.BeginEdit(true);
@@ -125,15 +146,24 @@ namespace FENNEVAN.Tests {
             string file = Helpers.TempFile("memo.txt");
             File.WriteAllLines(file, new[] { "SaccharineBrowseName=/data/f", "SaccharineBrowseHistory=a,b,c,d,e,f,/data/f" });
             Browse browse = new Browse();
-            browse.UI(memo: new Memo(file));
-            Assert.Equal("/data/f", browse.Filename);
-            Assert.Equal("/data/f", browse.ComboBoxText.Text);
-            Assert.Equal("c,d,e,f,/data/f", new Memo(file).Get("SaccharineBrowseHistory"));
+            using (Form form = new Form()) {
+                TableLayoutPanel row = browse.UI(memo: new Memo(file));
+                form.Controls.Add(row);
+                form.Show();
+                Assert.Equal("/data/f", browse.Filename);
+                Assert.Equal("/data/f", browse.ComboBoxText.Text);
+                Assert.Equal("c,d,e,f,/data/f", new Memo(file).Get("SaccharineBrowseHistory"));
 
-            browse.ComboBoxText.Text = "/data/h";
-            Assert.Equal("/data/h", browse.Filename);
-            Assert.Equal("/data/h", new Memo(file).Get("SaccharineBrowseName"));
-            Assert.EndsWith(",/data/h", new Memo(file).Get("SaccharineBrowseHistory"));
+                // Typed key by key, the name is kept in the history only once the box is left.
+                browse.ComboBoxText.Focus();
+                for (int i = 1; i <= "/new".Length; i++)
+                    browse.ComboBoxText.Text = "/new".Substring(0, i);
+                Assert.Equal("/new", browse.Filename);
+                Assert.Equal("/new", new Memo(file).Get("SaccharineBrowseName"));
+                Assert.Equal("c,d,e,f,/data/f", new Memo(file).Get("SaccharineBrowseHistory"));
+                row.Controls.OfType<Button>().First().Focus();
+                Assert.Equal("c,d,e,f,/data/f,/new", new Memo(file).Get("SaccharineBrowseHistory"));
+            }
         }
 
         [Fact]
@@ -144,13 +174,10 @@ namespace FENNEVAN.Tests {
         }
 
         [Fact]
-        public void FeedItemControlsCarryTheLinkAndLoadThePicture() {
+        public void FeedItemControlsCarryTheLinkAndLoadOnlyAWebPicture() {
             string picture = Helpers.TempFile("thumb.png");
             new System.Drawing.Bitmap(4, 4).Save(picture, System.Drawing.Imaging.ImageFormat.Png);
-            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-            doc.LoadXml("<item xmlns:feedburner='urn:fb'><title>News</title><feedburner:origLink>http://sweet.example/a</feedburner:origLink>"
-                + "<content>&lt;p src=\"no.png\"&gt;&lt;img alt='x' src=\"" + picture + "\"/&gt;</content></item>");
-            System.Xml.XmlNode item = doc.DocumentElement;
+            System.Xml.XmlNode item = FeedItem(Helpers.Serve(File.ReadAllBytes(picture), "thumb.png"));
 
             Assert.Equal("News ....[Read More]", Feed.GetItems.Title(item).Text);
             Assert.Equal("http://sweet.example/a", Feed.GetItems.Title(item).Name);
@@ -159,6 +186,14 @@ namespace FENNEVAN.Tests {
             Assert.Equal("http://sweet.example/a", image.Name);
             Assert.NotNull(image.Image);
             Assert.Equal(new System.Drawing.Size(64, 64), image.Size);
+            Assert.Null(Feed.GetItems.Image(FeedItem(picture)).Image);
+        }
+
+        private static System.Xml.XmlNode FeedItem(string picture) {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<item xmlns:feedburner='urn:fb'><title>News</title><feedburner:origLink>http://sweet.example/a</feedburner:origLink>"
+                + "<content>&lt;p src=\"no.png\"&gt;&lt;img alt='x' src=\"" + picture + "\"/&gt;</content></item>");
+            return doc.DocumentElement;
         }
 
         [Fact]

@@ -47,6 +47,8 @@ namespace FENNEVAN.Tests {
             LinearEquation vertical = new LinearEquation(new PointF(4, 0), new PointF(4, 2));
             Assert.Equal(4, vertical.C);
             Assert.Equal(-1, vertical.GetY(4));
+            Assert.Equal(4, vertical.GetX(7));
+            Assert.Equal(6, new LinearEquation(new PointF(0, 1), new PointF(2, 3)).GetY(5));
             LinearEquation horizontal = new LinearEquation(new PointF(0, 3), new PointF(5, 3));
             Assert.Equal(0, horizontal.M);
             Assert.Equal(-1, horizontal.GetX(3));
@@ -54,6 +56,9 @@ namespace FENNEVAN.Tests {
             Assert.Equal(new PointF(1, 3), line.CrossingPoint(horizontal));
             Assert.Equal(new PointF(1, 3), horizontal.CrossingPoint(line));
             Assert.Equal(new PointF(), line.CrossingPoint(new LinearEquation(new PointF(0, 0), new PointF(1, 2))));
+            Assert.Equal(new PointF(4, 9), line.CrossingPoint(vertical));
+            Assert.Equal(new PointF(4, 9), vertical.CrossingPoint(line));
+            Assert.Equal(new PointF(4, 3), vertical.CrossingPoint(horizontal));
         }
 
         [Fact]
@@ -69,8 +74,21 @@ namespace FENNEVAN.Tests {
             Assert.Equal(new PointF(0, 1), p1);
             Assert.Equal(new PointF(4.5f, 10), p2);
 
+            // A slope-1 line clamps like any sloped one, and a vertical one keeps its x.
+            p1 = new PointF(-1, 0); p2 = new PointF(12, 13);
+            new LinearEquation(new PointF(0, 1), new PointF(2, 3)).PointInBox(ref p1, ref p2, new RectangleF(0, 0, 10, 10));
+            Assert.Equal(new PointF(0, 1), p1);
+            Assert.Equal(new PointF(9, 10), p2);
+            LinearEquation vertical = new LinearEquation(new PointF(4, 0), new PointF(4, 2));
+            p1 = new PointF(4, -5); p2 = new PointF(4, 20);
+            vertical.PointInBox(ref p1, ref p2, new RectangleF(0, 0, 10, 10));
+            Assert.Equal(new PointF(4, 0), p1);
+            Assert.Equal(new PointF(4, 10), p2);
+
             Assert.True(line.IsPointOnTheLeft(new PointF(0, 0)));
             Assert.False(line.IsPointOnTheLeft(new PointF(0, 5)));
+            Assert.True(vertical.IsPointOnTheLeft(new PointF(1, 9)));
+            Assert.False(vertical.IsPointOnTheLeft(new PointF(6, 1)));
         }
 
         [Fact]
@@ -89,6 +107,12 @@ namespace FENNEVAN.Tests {
             Assert.Equal(new[] { 100, 1, 30, 1, 0, 1 }, Rationals(bitmap, 0x0004));
             Assert.Equal(new[] { 1025, 100 }, Rationals(bitmap, 0x0011));
             Assert.Equal("NET", new string(new[] { 0x0001, 0x0003, 0x0010 }.Select(id => (char)bitmap.GetPropertyItem(id).Value[0]).ToArray()));
+
+            // A southern, western place keeps its degrees and turns its references.
+            new GPSExifInfo(-13.75, -100.5, 370.25).SetExif(ref bitmap);
+            Assert.Equal(new[] { 13, 1, 45, 1, 0, 1 }, Rationals(bitmap, 0x0002));
+            Assert.Equal(new[] { 100, 1, 30, 1, 0, 1 }, Rationals(bitmap, 0x0004));
+            Assert.Equal("SWT", new string(new[] { 0x0001, 0x0003, 0x0010 }.Select(id => (char)bitmap.GetPropertyItem(id).Value[0]).ToArray()));
         }
 
         private static int[] Rationals(Bitmap bitmap, int id) {

@@ -42,6 +42,16 @@ namespace FENNEVAN.Tests {
             Assert.Equal(0, element.GetInt(4));
             Assert.Equal(0, element.GetDouble(4));
             Assert.Equal(new DateTime(2024, 3, 5, 14, 7, 9), element.GetDateTime(5));
+
+            // A comma-decimal culture writes and reads a fraction in one field.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try {
+                element.Set(1, 2.5);
+                Assert.Equal(2.5, new Element(element.ToString()).GetDouble(1));
+            } finally {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

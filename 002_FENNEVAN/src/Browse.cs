@@ -63,7 +63,10 @@ namespace FENNEVAN {
             // color.
             if (CheckColor(colors, 4)) { text.ForeColor = colors[4]; }
             if (CheckColor(colors, 5)) { text.BackColor = colors[5]; }
-            text.TextChanged += new EventHandler(text_TextChanged);
+            // The name follows every keystroke, but the history takes it only once the box is left,
+            // so the partial names typed on the way are not kept.
+            text.TextChanged += delegate { filename = text.Text; };
+            text.Validated += new EventHandler(text_TextChanged);
             tlpanel.Controls.Add(text, 1, 0);
             // 4) กำหนดค่าเริ่มต้น button
             Button b1 = new Button();
@@ -119,12 +122,12 @@ namespace FENNEVAN {
                 // การ loop ข้อมูล
                 foreach (string i in text.Items) { history = history + "," + i; }
             }
-            // This is a substring test on the joined string, so a path that is part of a longer
-            // saved path is not added.
-            if (!history.Contains(text.Text)) { history = history + "," + text.Text.Trim(' '); }
+            // Whole entries are compared, so a path that is part of a longer saved path is still
+            // added.
+            if (!history.Split(',').Contains(text.Text)) { history = history + "," + text.Text.Trim(' '); }
             history = history.Trim(',');
             // The list is rebuilt only when the current text is new, which keeps the user's typed
-            // text from being cleared on every keystroke.
+            // text from being cleared.
             if (!text.Items.Contains(text.Text)) {
                 text.Items.Clear();
                 text.Items.AddRange(history.Split(','));
@@ -159,6 +162,7 @@ namespace FENNEVAN {
             }
             // การแสดงชื่อไฟล์ใน combobox
             text.Text = filename;
+            text_TextChanged(sender, e);
         }
         /// <summary>
         /// 6) ชื่อไฟล์ที่เลือก

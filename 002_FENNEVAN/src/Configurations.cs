@@ -178,10 +178,10 @@ namespace FENNEVAN{
 		
 		public void Export(){
 			SaveFileDialog sfd = new SaveFileDialog();
-			sfd.Filter = this.Extension.Replace(".","").ToUpper() + "|" + this.Extension;
+			sfd.Filter = this.Extension.Replace(".","").ToUpper() + "|*" + this.Extension;
 			sfd.FileName = this.Name;
 			if(sfd.ShowDialog() == DialogResult.OK)
-				File.Copy(this.Filename, sfd.FileName);
+				File.Copy(this.Filename, sfd.FileName, true);
 		}
 		
 		public bool Import(){

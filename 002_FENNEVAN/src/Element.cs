@@ -137,13 +137,13 @@ namespace FENNEVAN
         }
 
         /// <summary>
-        /// Parsing uses the current culture, so a "1,5" written under a comma-decimal culture
-        /// splits into two fields when the separator is a comma.
+        /// Parsing uses the invariant culture, the same form Set(int, double) writes, so a
+        /// comma-decimal culture cannot split the value on a comma separator.
         /// </summary>
         public double GetDouble(int index)
         {
             double val = 0;
-            if (double.TryParse(Get(index), out val))
+            if (double.TryParse(Get(index), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val))
                 return val;
             else
                 return 0;
@@ -169,7 +169,7 @@ namespace FENNEVAN
 
         public void Set(int index, double value)
         {
-            Set(index, value.ToString());
+            Set(index, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public void Set(int index, bool value)

@@ -48,13 +48,13 @@ namespace FENNEVAN
 
         /// <summary>
         /// Writes three rationals, degrees, minutes and seconds, each over 1 with the numerator in
-        /// its low byte only. For example, 13.75 becomes 13/1, 45/1, 0/1. Fractions of a second are
-        /// dropped.
+        /// its low byte only. For example, 13.75 and -13.75 both become 13/1, 45/1, 0/1; the sign
+        /// goes into the reference. Fractions of a second are dropped.
         /// </summary>
         private byte[] ConvertToGradient(double value)
         {
             byte[] b = new byte[24];
-            double fValue = (double)value;
+            double fValue = Math.Abs(value);
             double fMinute = ((fValue % 1) * 60);
             double fSecond = ((fMinute % 1) * 60);
             b[0] = (byte)((int)fValue);
@@ -70,8 +70,8 @@ namespace FENNEVAN
         {
             // PropertyItem has no public constructor, so one is borrowed from a template image
             // that must exist beside the executable.
-            Bitmap bitmap =  new Bitmap(System.IO.Path.Combine(Application.StartupPath, "exif.jpg"));
-            return bitmap.PropertyItems[0];
+            using (Bitmap bitmap =  new Bitmap(System.IO.Path.Combine(Application.StartupPath, "exif.jpg")))
+                return bitmap.PropertyItems[0];
         }
 
         private PropertyItem NewPropertyItem(int id, short type, int len, byte[] value)
@@ -92,8 +92,8 @@ namespace FENNEVAN
 
         private PropertyItem PropertyLatRef()
         {
-            // The reference is fixed at 'N'. The value's sign is not used for it.
-            byte[] latRef = new byte[]{(byte)'N', (byte)0};
+            // A negative latitude lies south.
+            byte[] latRef = new byte[]{(byte)(decimalLatitude < 0 ? 'S' : 'N'), (byte)0};
             return NewPropertyItem(0x0001, (short)2, 2, latRef);
         }
 
@@ -104,8 +104,8 @@ namespace FENNEVAN
 
         private PropertyItem PropertyLonRef()
         {
-            // The reference is fixed at 'E'. The value's sign is not used for it.
-            byte[] lonRef = new byte[]{(byte)'E', (byte)0};
+            // A negative longitude lies west.
+            byte[] lonRef = new byte[]{(byte)(decimalLongitude < 0 ? 'W' : 'E'), (byte)0};
             return NewPropertyItem(0x0003, (short)2, 2, lonRef);
         }
 
@@ -128,7 +128,7 @@ namespace FENNEVAN
         //Set Exif Info of an image
         public void SetExif(ref Bitmap bitmap)
         {
-            // Each call creates a new template bitmap, and that bitmap is never disposed.
+            // Each property item is copied from a template bitmap that is disposed at once.
             bitmap.SetPropertyItem(PropertyVersion());
             bitmap.SetPropertyItem(PropertyLatRef());
             bitmap.SetPropertyItem(PropertyLat());

@@ -14,10 +14,10 @@ namespace FENNEVAN {
         private void CreateEquation(System.Drawing.PointF p1, System.Drawing.PointF p2) {
             this.p1 = p1;
             this.p2 = p2;
-            // A vertical line is stored as m = 1 with c holding its x, and a horizontal one as m =
-            // 0 with c holding its y. The other methods test m == 1 and m == 0 to pick these
-            // cases.
-            if (p1.X == p2.X) { m = 1; c = p1.X; } //	y=mx+c;	=>	x=c
+            // A vertical line is stored as m = infinity with c holding its x, and a horizontal one
+            // as m = 0 with c holding its y. The other methods test for these two values to pick
+            // these cases.
+            if (p1.X == p2.X) { m = double.PositiveInfinity; c = p1.X; } //	y=mx+c;	=>	x=c
             else if (p1.Y == p2.Y) { m = 0; c = p1.Y; }										//	y=c;
             else {
                 double x1, y1, x2, y2;
@@ -34,10 +34,11 @@ namespace FENNEVAN {
         public float GetX(float y) {
             // A horizontal line has no single x for a given y, so -1 comes back.
             if (m == 0) return -1;
+            if (double.IsInfinity(m)) return (float)c;
             return (float)((y - c) / m);
         }
         public float GetY(float x) {
-            if (m == 1) return -1;
+            if (double.IsInfinity(m)) return -1;
             return (float)(m * x + c);
         }
         public bool IsYlineInRange(float y1, float y2) {
@@ -77,23 +78,26 @@ namespace FENNEVAN {
             }
             if (p1.X < b.Left) {
                 p1.X = b.Left;
-                if (m != 1) p1.Y = GetY(p1.X);
+                if (!double.IsInfinity(m)) p1.Y = GetY(p1.X);
             } else if (p1.X > b.Right) {
                 p1.X = b.Right;
-                if (m != 1) p1.Y = GetY(p1.X);
+                if (!double.IsInfinity(m)) p1.Y = GetY(p1.X);
             }
             if (p2.X < b.Left) {
                 p2.X = b.Left;
-                if (m != 1) p2.Y = GetY(p2.X);
+                if (!double.IsInfinity(m)) p2.Y = GetY(p2.X);
             } else if (p2.X > b.Right) {
                 p2.X = b.Right;
-                if (m != 1) p2.Y = GetY(p2.X);
+                if (!double.IsInfinity(m)) p2.Y = GetY(p2.X);
             }
         }
         public System.Drawing.PointF CrossingPoint(FENNEVAN.LinearEquation l) {
             if (M == l.M) {
                 return new System.Drawing.PointF();  //	no crossing, parallel lines
                   }
+            // A vertical line fixes x, so the other line supplies y there.
+            if (double.IsInfinity(m)) return new System.Drawing.PointF((float)c, l.GetY((float)c));
+            if (double.IsInfinity(l.M)) return new System.Drawing.PointF((float)l.C, GetY((float)l.C));
             // From m1*x + c1 = m2*x + c2, y = (m1*c2 - m2*c1)/(m1 - m2).
             float y = (float)((M * l.C - l.M * C) / (M - l.M));
             // GetX returns -1 on a horizontal line, so the other line supplies x.
@@ -104,8 +108,8 @@ namespace FENNEVAN {
             return Algebra.ThreePointsInALine(pt.X, pt.Y, p1.X, p1.Y, p2.X, p2.Y);
         }
         public bool IsPointOnTheLeft(System.Drawing.PointF pt) {
-            if (m == 1) {
-                if (pt.Y<c) return true;
+            if (double.IsInfinity(m)) {
+                if (pt.X<c) return true;
                 return false;
             }
             // This is true when pt.Y is less than m*pt.X + c, meaning the point has a smaller y

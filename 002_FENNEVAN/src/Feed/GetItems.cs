@@ -88,26 +88,32 @@ namespace FENNEVAN.Feed
             // elsewhere in the HTML is not picked up.
             if (PictureURL.Contains("<img")){
                 PictureURL = PictureURL.Substring(PictureURL.IndexOf("<img"));
-                PictureURL = PictureURL.Substring(0, PictureURL.IndexOf(">")) + ">";
+                if (PictureURL.Contains(">"))
+                    PictureURL = PictureURL.Substring(0, PictureURL.IndexOf(">")) + ">";
             }
             if (PictureURL.Contains("src=\""))
             {
                 // Adding 5 skips the five characters of src=" and keeps only the address up to the
                 // closing quote.
                 PictureURL = PictureURL.Substring(PictureURL.IndexOf("src=\"") + 5);
-                PictureURL = PictureURL.Substring(0, PictureURL.IndexOf("\""));
+                if (PictureURL.Contains("\""))
+                    PictureURL = PictureURL.Substring(0, PictureURL.IndexOf("\""));
             }
             else if (PictureURL.Contains("src='"))
             {
                 PictureURL = PictureURL.Substring(PictureURL.IndexOf("src='") + 5);
-                PictureURL = PictureURL.Substring(0, PictureURL.IndexOf("'"));
+                if (PictureURL.Contains("'"))
+                    PictureURL = PictureURL.Substring(0, PictureURL.IndexOf("'"));
             }
 
             // A missing or unloadable image leaves the box empty instead of failing the whole
-            // entry.
+            // entry. Like links, only absolute http or https addresses are loaded.
             try
             {
-                p.Load(PictureURL);
+                Uri uri;
+                if (Uri.TryCreate(PictureURL, UriKind.Absolute, out uri)
+                    && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+                    p.Load(uri.AbsoluteUri);
             }
             catch { }
 
