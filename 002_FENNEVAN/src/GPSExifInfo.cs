@@ -16,7 +16,7 @@ namespace FENNEVAN
 
         //Byte array of latitude and longitude
         private byte[] gradientLatitude;
-        private byte[] gradientLongitue;
+        private byte[] gradientLongitude;
         private byte[] byteDirection;
 
         public GPSExifInfo(double latitude, double longitude, double direction)
@@ -25,7 +25,7 @@ namespace FENNEVAN
             decimalLongitude = longitude;
             decimalDirection = direction;
             gradientLatitude = ConvertToGradient(decimalLatitude);
-            gradientLongitue = ConvertToGradient(decimalLongitude);
+            gradientLongitude = ConvertToGradient(decimalLongitude);
             byteDirection = ConvertToByte(direction);
         }
 
@@ -58,11 +58,11 @@ namespace FENNEVAN
             double fMinute = ((fValue % 1) * 60);
             double fSecond = ((fMinute % 1) * 60);
             b[0] = (byte)((int)fValue);
-            b[4] = (byte)(1);
+            b[4] = 1;
             b[8] = (byte)((int)fMinute);
-            b[12] = (byte)(1);
+            b[12] = 1;
             b[16] = (byte)((int)fSecond);
-            b[20] = (byte)(1);
+            b[20] = 1;
             return b;
         }
 
@@ -86,43 +86,43 @@ namespace FENNEVAN
 
         private PropertyItem PropertyVersion()
         {
-            byte[] version = new byte[]{(byte)2, (byte)2, (byte)0, (byte)0};
-            return NewPropertyItem(0x0000, (short)1, 4, version);
+            byte[] version = new byte[]{2, 2, 0, 0};
+            return NewPropertyItem(0x0000, 1, 4, version);
         }
 
         private PropertyItem PropertyLatRef()
         {
             // A negative latitude lies south.
-            byte[] latRef = new byte[]{(byte)(decimalLatitude < 0 ? 'S' : 'N'), (byte)0};
-            return NewPropertyItem(0x0001, (short)2, 2, latRef);
+            byte[] latRef = new byte[]{(byte)(decimalLatitude < 0 ? 'S' : 'N'), 0};
+            return NewPropertyItem(0x0001, 2, 2, latRef);
         }
 
         private PropertyItem PropertyLat()
         {
-            return NewPropertyItem(0x0002, (short)5, 24, gradientLatitude);
+            return NewPropertyItem(0x0002, 5, 24, gradientLatitude);
         }
 
         private PropertyItem PropertyLonRef()
         {
             // A negative longitude lies west.
-            byte[] lonRef = new byte[]{(byte)(decimalLongitude < 0 ? 'W' : 'E'), (byte)0};
-            return NewPropertyItem(0x0003, (short)2, 2, lonRef);
+            byte[] lonRef = new byte[]{(byte)(decimalLongitude < 0 ? 'W' : 'E'), 0};
+            return NewPropertyItem(0x0003, 2, 2, lonRef);
         }
 
         private PropertyItem PropertyLon()
         {
-            return NewPropertyItem(0x0004, (short)5, 24, gradientLongitue);
+            return NewPropertyItem(0x0004, 5, 24, gradientLongitude);
         }
 
         private PropertyItem PropertyDirecRef()
         {
-            byte[] latRef = new byte[]{(byte)'T', (byte)0};
-            return NewPropertyItem(0x0010, (short)2, 2 ,latRef);
+            byte[] direcRef = new byte[]{(byte)'T', 0};
+            return NewPropertyItem(0x0010, 2, 2 ,direcRef);
         }
 
         private PropertyItem PropertyDirection()
         {
-            return NewPropertyItem(0x0011, (short)5, 8, byteDirection);
+            return NewPropertyItem(0x0011, 5, 8, byteDirection);
         }
 
         //Set Exif Info of an image
