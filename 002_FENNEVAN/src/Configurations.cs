@@ -83,9 +83,9 @@ namespace FENNEVAN{
 			lock(this){
 				FileInfo fileinfo = new FileInfo(filename);
 				if(!fileinfo.Directory.Exists) fileinfo.Directory.Create();
-				using(StreamWriter var = new StreamWriter(filename)){
+				using(StreamWriter writer = new StreamWriter(filename)){
 					foreach(KeyValuePair<string, string> kp in configvalue)
-						var.WriteLine(kp.Key + splitchar + kp.Value);
+						writer.WriteLine(kp.Key + splitchar + kp.Value);
 				}
 			}
 		}
@@ -155,9 +155,9 @@ namespace FENNEVAN{
 			get{
 				if(configvalue == null) Read();
 				if(configvalue == null) return new string[0];
-				string[] var = new string[configvalue.Count];
-				configvalue.Keys.CopyTo(var, 0);
-				return var;
+				string[] keys = new string[configvalue.Count];
+				configvalue.Keys.CopyTo(keys, 0);
+				return keys;
 			}
 		}
 		
