@@ -66,30 +66,30 @@ namespace FENNEVAN {
             // The name follows every keystroke, but the history takes it only once the box is left,
             // so the partial names typed on the way are not kept.
             text.TextChanged += delegate { filename = text.Text; };
-            text.Validated += new EventHandler(text_TextChanged);
+            text.Validated += new EventHandler(text_Validated);
             tlpanel.Controls.Add(text, 1, 0);
             // 4) กำหนดค่าเริ่มต้น button
-            Button b1 = new Button();
-            if (language.ToLower().Trim(' ') == "thai") { b1.Text = "เลือก.."; }
-            else { b1.Text = "Browse.."; }
-            if (CheckColor(colors, 2)) { b1.ForeColor = colors[2]; }
-            if (CheckColor(colors, 3)) { b1.BackColor = colors[3]; }
-            b1.Click += new EventHandler(b1_Click);
-            tlpanel.Controls.Add(b1, 2, 0);
+            Button browseButton = new Button();
+            if (language.ToLower().Trim(' ') == "thai") { browseButton.Text = "เลือก.."; }
+            else { browseButton.Text = "Browse.."; }
+            if (CheckColor(colors, 2)) { browseButton.ForeColor = colors[2]; }
+            if (CheckColor(colors, 3)) { browseButton.BackColor = colors[3]; }
+            browseButton.Click += new EventHandler(browseButton_Click);
+            tlpanel.Controls.Add(browseButton, 2, 0);
             // 5) ปุ่ม Go to เพื่อเปิดไฟล์หรือไดเรคทอรี่
             if (isGoto) {
-                Button b2 = new Button();
-                if (language.ToLower().Trim(' ') == "thai") { b2.Text = "ไปยัง"; }
-                else { b2.Text = "Go to"; }
-                if (CheckColor(colors, 2)) { b2.ForeColor = colors[2]; }
-                if (CheckColor(colors, 3)) { b2.BackColor = colors[3]; }
-                b2.Click += new EventHandler(b2_Click);
+                Button gotoButton = new Button();
+                if (language.ToLower().Trim(' ') == "thai") { gotoButton.Text = "ไปยัง"; }
+                else { gotoButton.Text = "Go to"; }
+                if (CheckColor(colors, 2)) { gotoButton.ForeColor = colors[2]; }
+                if (CheckColor(colors, 3)) { gotoButton.BackColor = colors[3]; }
+                gotoButton.Click += new EventHandler(gotoButton_Click);
                 // Goes in column 3 although only two column styles are defined, so the panel adds
                 // that column on its own.
-                tlpanel.Controls.Add(b2, 3, 0);
+                tlpanel.Controls.Add(gotoButton, 3, 0);
             }
             // การจำค่า เริ่มต้น
-            if (memo != null) { text_TextChanged(null, null); memo.Load(tlpanel.Controls); filename = text.Text; text.TextChanged += new EventHandler(memo.ValueChanged); }
+            if (memo != null) { text_Validated(null, null); memo.Load(tlpanel.Controls); filename = text.Text; text.TextChanged += new EventHandler(memo.ValueChanged); }
             return tlpanel;
         }
         /// <summary>
@@ -101,7 +101,7 @@ namespace FENNEVAN {
         /// <summary>
         /// 3) บันทึกประวัติชื่อไฟล์ใน combobox
         /// </summary>
-        private void text_TextChanged(object sender, EventArgs e) {
+        private void text_Validated(object sender, EventArgs e) {
             // การเช็คข้อมูลใน combobox
             filename = text.Text;
             string history = "";
@@ -137,14 +137,14 @@ namespace FENNEVAN {
         /// <summary>
         /// 4) ปุ่มการ Go to
         /// </summary>
-        private void b2_Click(object sender, EventArgs e) {
+        private void gotoButton_Click(object sender, EventArgs e) {
             // เปิดไฟล์หรือไดเรคทอรี่ถ้ามีอยู่
             if (File.Exists(filename) || Directory.Exists(filename)) { Process.Start(filename); }
         }
         /// <summary>
         /// 5) ปุ่มการ Browse
         /// </summary>
-        private void b1_Click(object sender, EventArgs e) {
+        private void browseButton_Click(object sender, EventArgs e) {
             // เลือกไฟล์หรือไดเรคทอรี่
             if (isFile) {
                 // OpenFileDialog - การเปิดไฟล์
@@ -162,7 +162,7 @@ namespace FENNEVAN {
             }
             // การแสดงชื่อไฟล์ใน combobox
             text.Text = filename;
-            text_TextChanged(sender, e);
+            text_Validated(sender, e);
         }
         /// <summary>
         /// 6) ชื่อไฟล์ที่เลือก
