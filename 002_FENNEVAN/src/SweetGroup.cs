@@ -12,7 +12,7 @@ namespace FENNEVAN
     public class SweetGroup
     {
         /// <summary>
-        /// Set by Links and read by l_Click, so the more-apps and donation buttons use the host
+        /// Set by Links and read by item_Click, so the more-apps and donation buttons use the host
         /// chosen by the last call to Links.
         /// </summary>
         static string website;
@@ -56,19 +56,20 @@ namespace FENNEVAN
             p.Anchor = AnchorStyles.None;
             p.WrapContents = false;
 
-            foreach (string s in new string[] { "Do you like " + softwarename + "?", "Rate it.", "Share it.", "Find more Sweet!", "Buy me some chocolate!" })
+            string[] texts = new string[] { "Do you like " + softwarename + "?", "Rate it.", "Share it.", "Find more Sweet!", "Buy me some chocolate!" };
+            foreach (string s in texts)
             {
                 Control item;
                 // The first text, the question, becomes a plain label; every other text becomes a
                 // flat bold button.
-                if (s == new string[] { "Do you like " + softwarename + "?", "Rate it.", "Share it.", "Find more Sweet!", "Buy me some chocolate!" }[0])
+                if (s == texts[0])
                     item = new System.Windows.Forms.Label();
                 else
                     item = new System.Windows.Forms.Button();
 
                 item.AutoSize = true;
                 
-                if (s != new string[] { "Do you like " + softwarename + "?", "Rate it.", "Share it.", "Find more Sweet!", "Buy me some chocolate!" }[0])
+                if (s != texts[0])
                 {
                     (item as Button).AutoSizeMode = AutoSizeMode.GrowAndShrink;
                     (item as Button).FlatStyle = FlatStyle.Flat;
@@ -84,7 +85,7 @@ namespace FENNEVAN
                 item.Name = link;
 
                 item.Margin = new Padding(0, 0, 0, 0);
-                item.Click += new EventHandler(l_Click);
+                item.Click += new EventHandler(item_Click);
                 p.Controls.Add(item);
             }
             return p;
@@ -94,7 +95,7 @@ namespace FENNEVAN
         /// The action is chosen by the control's caption, so changing a caption in Links also needs
         /// the same change here.
         /// </summary>
-        private static void l_Click(object sender, EventArgs e)
+        private static void item_Click(object sender, EventArgs e)
         {
 
             Control ctrl = sender as Control;
