@@ -94,10 +94,10 @@ namespace FENNEVAN
             if (stopIndex < startIndex)
                 return new string[0];
 
-            string[] array = new string[stopIndex - startIndex];
+            string[] range = new string[stopIndex - startIndex];
             for (int moveto = startIndex; moveto < stopIndex; moveto++)
-                array[moveto - startIndex] = this.array[moveto].ToString();
-            return array;
+                range[moveto - startIndex] = array[moveto].ToString();
+            return range;
         }
 
         public string Get(int index)

@@ -11,16 +11,16 @@ namespace FENNEVAN {
         /// back whichever way the dialog closed.
         /// </summary>
         public static AbElement Show(AbElement e, string title) {
-            using (ElementForm b = new ElementForm(e))
+            using (ElementForm form = new ElementForm(e))
             {
-                b.Text = title;
-                System.Windows.Forms.DialogResult result = b.ShowDialog();
+                form.Text = title;
+                System.Windows.Forms.DialogResult result = form.ShowDialog();
                 if (result == System.Windows.Forms.DialogResult.OK)
                 {
-                    return b.Element;
+                    return form.Element;
                 }
 
-                return b.Element;
+                return form.Element;
             }
         }
         public AbElement Element { get { return element; } }
@@ -31,9 +31,9 @@ namespace FENNEVAN {
 		public ElementForm(AbElement element) {
 			this.element = element;
 			InitializeComponent();
-			Load();
+			LoadFields();
 		}
-		private void Load() {
+		private void LoadFields() {
 			// There is one label and text box row per field of the element.
 			tableLayoutPanel1.RowCount = element.Count;
 			label = new System.Windows.Forms.Label[tableLayoutPanel1.RowCount];
@@ -65,10 +65,10 @@ namespace FENNEVAN {
 		}
 
 		private void ElementForm_TextChanged(object sender, System.EventArgs e) {
-			System.Windows.Forms.TextBox b = (System.Windows.Forms.TextBox)sender;
+			System.Windows.Forms.TextBox box = (System.Windows.Forms.TextBox)sender;
 			// A non-numeric Name would throw here.
-			int i=System.Convert.ToInt32(b.Name);
-			element.Set(i, b.Text);            
+			int i=System.Convert.ToInt32(box.Name);
+			element.Set(i, box.Text);            
 		}
 
 		protected override void Dispose(bool disposing) {
